@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.ComponentModel;
 using System.Windows.Forms;
+using MNEdit;
 
 namespace DataConvert1
 {
@@ -1948,6 +1949,26 @@ namespace DataConvert1
 			FindConstantTempRanges();
 			SubtractBaseline();
 			SapphireCorrection();
+		}
+
+		/// <summary>
+		/// Puts the data into data set index of the plot: time or temperature, as the x toggle
+		/// shows, against heat flow, with the data type as its legend.
+		/// </summary>
+		private IxdeVia.PlotData AddDataToPlot(IxdeVia.PlotData plotData, int index, ExperimentalData.DSCData data)
+		{
+			plotData.Data[index] = new IxdeVia.MyDataSet(data.NumberOfDataPoints);
+			plotData.Data[index].NumberOfDataPoints = data.NumberOfDataPoints;
+			for(int i = 0; i < data.NumberOfDataPoints; i++)
+			{
+				if(xTimeTempToggle)
+					plotData.Data[index].Data[i,0] = data.Time[i];
+				else
+					plotData.Data[index].Data[i,0] = data.Temp[i];
+				plotData.Data[index].Data[i,1] = data.HeatFlow[i];
+			}
+			plotData.Data[index].Legend.TextString = data.DSCDataType.ToString();
+			return plotData;
 		}
 
 		private void PlotOriginalDataButton_Click(object sender, System.EventArgs e)

@@ -161,6 +161,8 @@ namespace DataConvert1
 			this.SelectPolymerCheckBox.Items.Clear();
 			this.SelectPolymerCheckBox.Items.AddRange(tempPolyList);
             this.SelectPolymerCheckBox.SetItemChecked(0,true);
+            // Selecting the first polymer loads its constants and default windows, as a click does.
+            this.SelectPolymerCheckBox.SelectedIndex = 0;
 
             
 			
@@ -1349,6 +1351,48 @@ namespace DataConvert1
 		}
 
 
+		private PlotData AddDataToPlot(PlotData pd, int index, DSCData data)
+		{
+			return AddDataToPlot(pd, index, data, data.FileName);
+		}
+
+		/// <summary>
+		/// x follows the x-axis button and y the yAxis mode of the plot handler. The
+		/// crystallinity models keep crystallinity in HeatFlow and its rate in TempRate.
+		/// </summary>
+		private PlotData AddDataToPlot(PlotData pd, int index, DSCData data, string legend)
+		{
+			double[] x = data.Time;
+			if (this.XTimeTempButton.Text == "x-Temp")
+				x = data.Temp;
+			else if (this.XTimeTempButton.Text == "x-Cryst")
+				x = data.HeatFlow;
+			else if (this.XTimeTempButton.Text == "x-CrystRate")
+				x = data.TempRate;
+
+			double[] y = data.HeatFlow;
+			if (this.yAxis == "y-CrystRate")
+				y = data.TempRate;
+
+			return AddDataToPlot(pd, index, x, y, legend);
+		}
+
+		/// <summary>
+		/// Puts the points (x[i], y[i]) into data set index of the plot, with the given legend.
+		/// </summary>
+		private PlotData AddDataToPlot(PlotData pd, int index, double[] x, double[] y, string legend)
+		{
+			pd.Data[index] = new MyDataSet(x.Length);
+			pd.Data[index].NumberOfDataPoints = x.Length;
+			for (int i = 0; i < x.Length; i++)
+			{
+				pd.Data[index].Data[i, 0] = x[i];
+				pd.Data[index].Data[i, 1] = y[i];
+			}
+			pd.Data[index].Legend.TextString = legend;
+			return pd;
+		}
+
         private void PlotOriginalDataButton_Click(object sender, System.EventArgs e)
         {
 			
@@ -1412,7 +1456,7 @@ namespace DataConvert1
 			{
 				if (calculationTypeDone[3])
 				{
-					pd = AddDataToPlot(pd, plotDataSetNumber, originalSubtractedExpData);
+					pd = AddDataToPlot(pd, plotDataSetNumber, expData[0]);
 					plotDataSetNumber++;
 				}
 			}

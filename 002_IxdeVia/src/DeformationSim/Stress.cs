@@ -94,6 +94,27 @@ namespace DeformationSim
 			
 			return Ttemp;
 		}
+		/// <summary>
+		/// Rates of Fp and k. The flow rule makes the plastic stretching Beta3 times the driving
+		/// stress of CauchyStress, carried onto Fp; k grows with the magnitude of that flow at
+		/// the rate the RejuvinationCi give. Zero driving stress gives zero rates.
+		/// </summary>
+		public void FpDotSub(ref Stress.PrimaryVariables PV, Matrix fDot, double thetaDot, out Matrix DKDt, out double DPDt)
+		{
+			Matrix Btemp;
+			Matrix Tbmat;
+			DeltaStress(ref PV,0.0,out Btemp,out Tbmat);
+			Matrix BBMat=PV.Fpi * Btemp * (PV.Fpi * Btemp^"T");
+			double Bmag=BBMat.Trace();
+			mC.FRC.PV=PV;
+			mC.FRC.Mag=Bmag;
+			mC.FRC.EC=mC.EC;
+			Matrix Dp=mC.FRC.Beta3*Btemp;
+			DKDt=Dp*PV.Fp;
+			double flow=Math.Sqrt((Dp*(Dp^"T")).Trace());
+			double[] Ci=mC.HRC.RejuvinationCi;
+			DPDt=(Ci[0]+Ci[1]*PV.k+Ci[2]*PV.k*PV.k)*flow;
+		}
 		void DeltaStress(ref Stress.PrimaryVariables PV, double SignK, out Matrix DT, out Matrix TB)
 		{
 			TB=CStressB(ref PV);
@@ -167,9 +188,8 @@ namespace DeformationSim
 			KappaE=mC.EC.KappaE;
 		}
 		/// <summary>
-		/// Every value comes from mC.BSC. The temperature fit for TauBN, split at Theta
-		/// 97.86413498, is overwritten by the stored value on the last line, so PV has no effect on
-		/// the result.
+		/// Every value comes from mC.BSC. TauBN is read after handing PV to mC.BSC, whose fit,
+		/// split at Theta 97.86413498, gives the same value as the one computed here.
 		/// </summary>
 		private void BackStressConstants(Stress.PrimaryVariables PV, out double GBN, out double GBInf,out double KappaB, out double NuB,out double TauBN)
 		{
@@ -185,6 +205,7 @@ namespace DeformationSim
 			{
 				TauBN=10*(12.651-0.12388*PV.Theta);
 			}
+			mC.BSC.PV=PV;
 			TauBN=mC.BSC.TauBN;
 		}
 

@@ -272,6 +272,32 @@ namespace TaldeVan
             return Out;
         }
 
+        // sets up the integral constants as SetupIntegralOfSpline does, then shifts all of them
+        // by the same amount so that IntegralOfSpline(xIn) returns value
+        public void SetupIntegralConstantsToFitAPoint(double xIn, double value)
+        {
+            SetupIntegralOfSpline();
+
+            double shift = value - IntegralOfSpline(xIn);
+            IntConst0 += shift;
+            IntConstN += shift;
+            for (int i = 0; i < numberOfRanges; i++)
+            {
+                IntConst[i] += shift;
+            }
+        }
+
+        // adds the line constant + slope x to every cubic range; the tangent tails beyond the
+        // knots are built from the end ranges, so they follow
+        public void ImposeLinearFunctionOnSpline(double constant, double slope)
+        {
+            for (int i = 0; i < numberOfRanges; i++)
+            {
+                splineCoef[i, 0] += constant;
+                splineCoef[i, 1] += slope;
+            }
+        }
+
         // this function evaluates the y value given an x using the passed in coefficient values
         public double EvaluateYGivenXUsingCubicFunction(double xIn, double c0, double c1, double c2, double c3)
         {
