@@ -932,11 +932,15 @@ namespace DataConvert1
 			}
 
 
-			// Reads originalExpData even when no sample set has been loaded, in which case it is
-			// null.
-			this.FileNameTextBox.Text = originalExpData.FileName;
-			this.NewFileNameTextBox.Text = "Modified-" + originalExpData.FileName;
-			this.NumberOfDataTextBox.Text = Convert.ToString(originalExpData.NumberOfDataPoints);
+			// The name and count come from the sample set, or from another set when no sample
+			// set has been loaded.
+			ExperimentalData.DSCData shownExpData = originalExpData ?? originalSubtractedExpData ?? originalSapphireExpData ?? originalBaselineExpData;
+			if(shownExpData != null)
+			{
+				this.FileNameTextBox.Text = shownExpData.FileName;
+				this.NewFileNameTextBox.Text = "Modified-" + shownExpData.FileName;
+				this.NumberOfDataTextBox.Text = Convert.ToString(shownExpData.NumberOfDataPoints);
+			}
 		}
 
 		/// <summary>
@@ -1228,9 +1232,13 @@ namespace DataConvert1
 				ResetData(originalSubtractedExpData, out subtractedExpData[0]);
 			}
 
-			this.FileNameTextBox.Text = originalExpData.FileName;
-			this.NewFileNameTextBox.Text = "Modified-" + originalExpData.FileName;
-			this.NumberOfDataTextBox.Text = Convert.ToString(originalExpData.NumberOfDataPoints);
+			ExperimentalData.DSCData shownExpData = originalExpData ?? originalSubtractedExpData ?? originalSapphireExpData ?? originalBaselineExpData;
+			if(shownExpData != null)
+			{
+				this.FileNameTextBox.Text = shownExpData.FileName;
+				this.NewFileNameTextBox.Text = "Modified-" + shownExpData.FileName;
+				this.NumberOfDataTextBox.Text = Convert.ToString(shownExpData.NumberOfDataPoints);
+			}
 		}
 
 		/// <summary>
@@ -1818,7 +1826,7 @@ namespace DataConvert1
 
 		/// <summary>
 		/// Subtracts baseline heat flow point by point, matching by index, not by time, so both
-		/// sets must be aligned and the baseline at least as long. Index 0 is left unchanged.
+		/// sets must be aligned and the baseline at least as long.
 		/// </summary>
 		private void SubtractBaseline()
 		{
@@ -1828,7 +1836,7 @@ namespace DataConvert1
 
 				SetExpDataEqualToOtherExpData(sapphireExpData[0], out sapphireExpData[1]);
 
-				for(int i = 1; i < sapphireExpData[0].NumberOfDataPoints; i++)
+				for(int i = 0; i < sapphireExpData[0].NumberOfDataPoints; i++)
 				{
 					sapphireExpData[1].HeatFlow[i] = sapphireExpData[0].HeatFlow[i] - baselineExpData[0].HeatFlow[i];
 				}
@@ -1843,7 +1851,7 @@ namespace DataConvert1
 
 				SetExpDataEqualToOtherExpData(expData[0], out expData[1]);
 
-				for(int i = 1; i < expData[0].NumberOfDataPoints; i++)
+				for(int i = 0; i < expData[0].NumberOfDataPoints; i++)
 				{
 					expData[1].HeatFlow[i] = expData[0].HeatFlow[i] - baselineExpData[0].HeatFlow[i];
 				}

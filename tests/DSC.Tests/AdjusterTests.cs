@@ -71,6 +71,20 @@ namespace DSC.Tests
 			Assert.StartsWith("Scaled time by 60", Working("expData").OperationsConductedOnData);
 		}
 
+		[Fact]
+		public void GetDataAndResetDataWorkWithoutASampleSet()
+		{
+			Click(form, "ResetDataButton_Click");
+			Runs.WriteRaw("run.csv", TimeMin, Temp, Runs.Series(N, i => 0.1));
+
+			GetData("run.csv", Baseline);
+			Click(form, "ResetDataButton_Click");
+
+			Assert.Equal("140", Get<TextBox>(form, "NumberOfDataTextBox").Text);
+			Assert.Equal("Modified-run.csv", Get<TextBox>(form, "NewFileNameTextBox").Text);
+			Assert.Equal(0.1, Working("baselineExpData").HeatFlow[7]);
+		}
+
 		[Theory]
 		[InlineData("Quadratic 3-Point Regression")]
 		[InlineData("Quadratic 5-Point Regression")]
@@ -168,8 +182,7 @@ namespace DSC.Tests
 			Click(form, "SubtractBaselineButton_Click");
 
 			DSCData data = Working("expData");
-			Assert.Equal(0.9, data.HeatFlow[0]);
-			for (int i = 1; i < N; i++)
+			for (int i = 0; i < N; i++)
 				Assert.Equal(0.9 - baseline[i], data.HeatFlow[i], 9);
 			Assert.Equal(0.5, Working("sapphireExpData").HeatFlow[70]);
 		}

@@ -5,7 +5,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DataDataAdjuster;
 using ExperimentalData;
@@ -74,6 +76,11 @@ namespace DSC.Tests
 			Assert.Equal("175", Get<TextBox>(form, "HeatingRangeMaxTextBox").Text);
 			Assert.Equal(1.86, Get<double>(form, "OriginalCpa"));
 			Assert.Equal(0.0038, Get<double>(form, "HeatingDCpaDT"));
+
+			// The table's numbers read the same where the decimal mark is ','
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			Assert.Equal(1.29, new ThermodynamicPropertiesOfPolymers().LoadFromFile("ThermodynamicConstants.csv", 2)[0].AmorphousHeatCapacityAt298K);
+			Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 		}
 
 		[Fact]
@@ -132,11 +139,18 @@ namespace DSC.Tests
 				Assert.Equal(Pet.Cpa(data.Temp[i]) * -0.1, data.HeatFlow[i], 9);
 		}
 
-		[Fact]
-		public void MakeAdjustmentsScalingCpaRaisesTheCpaSplineToTheHeatFlow()
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void MakeAdjustmentsScalingCpaRaisesTheCpaSplineToTheHeatFlow(bool separateWindows)
 		{
 			Click(form, "CalibrateCpToDataButton_Click");
-			GetData(Cooling(t => Pet.Cpa(t) + 0.05));
+			// Cooling as above, then heating back to 280 C
+			Func<int, double> temp = i => i <= 800 ? 280 - 0.1 * i : 120 + 0.1 * i;
+			Func<int, double> rate = i => i <= 800 ? -0.1 : 0.1;
+			GetData(Runs.Adjusted(1601, i => i, temp, rate, i => (Pet.Cpa(temp(i)) + 0.05) * rate(i)));
+			Tick(form, "ScalingRangeUseHeatingCheckBox", separateWindows);
+			Tick(form, "UseSeperateCorrectionForHeatingAndCoolingCheckBox", separateWindows);
 			Tick(form, "LinearCpcNonlinearCpaCheckBox", true);
 			Tick(form, "ScaleCpaToMathcHeatFlowCheckBox", true);
 

@@ -4,6 +4,7 @@ using System.Drawing.Imaging;
 using System.Reflection;
 using DeformationSim;
 using IxdeVia;
+using LinearAlgebra;
 using Xunit;
 
 namespace DSC.Tests
@@ -58,6 +59,27 @@ namespace DSC.Tests
 		}
 
 		[Fact]
+		public void AutoScaleGivesAnAxisOfConstantValuesOneDivision()
+		{
+			// An isothermal run against temperature
+			PlotData plot = new PlotData();
+			plot.NumberOfDataSets = 1;
+			plot.Data[0] = new MyDataSet(5);
+			plot.Data[0].NumberOfDataPoints = 5;
+			for (int i = 0; i < 5; i++)
+			{
+				plot.Data[0].Data[i, 0] = 200;
+				plot.Data[0].Data[i, 1] = i;
+			}
+			plot.PlotLayout340x440();
+
+			plot.DrawPlot();
+
+			Assert.Equal(200, plot.XAxis.Min);
+			Assert.InRange(plot.XAxis.Max, 200.05, 300);
+		}
+
+		[Fact]
 		public void DrawPlotSizesTheMetafileByLayoutAndMagnification()
 		{
 			PlotData plot = new PlotData();
@@ -89,24 +111,26 @@ namespace DSC.Tests
 			Assert.Equal(0, bitmap.GetPixel(170, 100).ToArgb());
 		}
 
+		/// <summary>
+		/// The default material at 25 C sheared at 0.001 a second over n times, evaluated.
+		/// </summary>
+		private static PlaneStressSimpleShear Shear(int n, Func<int, double> time)
+		{
+			PlaneStressSimpleShear shear = new PlaneStressSimpleShear();
+			shear.NumberOfData = n;
+			shear.Time = Runs.Series(n, time);
+			shear.Theta = Runs.Series(n, i => 25);
+			shear.Gamma = Runs.Series(n, i => 0.001 * time(i));
+			shear.MaterialConst = new MaterialConstants();
+			shear.EvaluateResponse();
+			return shear;
+		}
+
 		[Fact]
 		public void SimpleShearRisesElasticallyAtZeroThroughThicknessStressThenFlows()
 		{
 			int n = 41;
-			PlaneStressSimpleShear shear = new PlaneStressSimpleShear();
-			shear.NumberOfData = n;
-			shear.Time = new double[n];
-			shear.Theta = new double[n];
-			shear.Gamma = new double[n];
-			for (int i = 0; i < n; i++)
-			{
-				shear.Time[i] = i;
-				shear.Theta[i] = 25;
-				shear.Gamma[i] = 0.001 * i;
-			}
-			shear.MaterialConst = new MaterialConstants();
-
-			shear.EvaluateResponse();
+			PlaneStressSimpleShear shear = Shear(n, i => i);
 
 			double modulus = shear.MaterialConst.EC.GE;
 			Assert.Equal(modulus * 0.001, shear.T[1].Values[0, 1], 2);
@@ -130,6 +154,60 @@ namespace DSC.Tests
 			// The plastic shear grows with the stress, so the stress falls below the elastic line
 			Assert.True(shear.Fp[n - 2].Values[0, 1] > 0);
 			Assert.True(shear.T[n - 3].Values[0, 1] < 0.9 * modulus * shear.Gamma[n - 3]);
+		}
+
+		[Fact]
+		public void AStepFiveTimesLongerThanTheNextStillAdvancesThePlasticShear()
+		{
+			// A step of 6 s from 30 s, the others 1 s
+			PlaneStressSimpleShear shear = Shear(41, i => i < 31 ? i : i + 5);
+
+			Assert.True(shear.Fp[31].Values[0, 1] > shear.Fp[30].Values[0, 1]);
+		}
+
+		[Fact]
+		public void PrimaryVariablesDeriveWhatTheirInputsGiveAndNaNForTheRest()
+		{
+			Matrix f = new Matrix(3, 3);
+			f.Identity();
+			f.Values[0, 1] = 0.2;
+			Stress.PrimaryVariables pv = new Stress.PrimaryVariables();
+			pv.F = f;
+
+			Assert.True(double.IsNaN(pv.Fp.Values[0, 0]));
+			Assert.True(double.IsNaN(new Stress.PrimaryVariables(pv).Fp.Values[1, 1]));
+
+			Matrix fp = new Matrix(3, 3);
+			fp.Identity();
+			fp.Values[0, 0] = 2;
+			fp.Values[2, 2] = 0.5;
+			pv.Fp = fp;
+			// Fe^-1 = Fp F^-1
+			Assert.Equal(2.0, pv.Fei.Values[0, 0], 12);
+			Assert.Equal(-0.4, pv.Fei.Values[0, 1], 12);
+		}
+
+		[Fact]
+		public void StressStaysFiniteWhereRoundingPutsTheNormalizedPlasticTraceBelowThree()
+		{
+			// A plastic dilatation: tr(Bp) / Jp^(2/3) is 3, but rounds to just below it
+			Matrix fp = new Matrix(3, 3);
+			fp.Identity();
+			Matrix f = new Matrix(3, 3);
+			f.Identity();
+			f.Values[0, 1] = 0.01;
+			Stress.PrimaryVariables pv = new Stress.PrimaryVariables();
+			pv.F = f;
+			pv.Fp = 0.55 * fp;
+			pv.k = 0;
+			pv.Theta = 25;
+			Assert.True(pv.Bp.Trace() / Math.Pow(pv.Jp, 2.0 / 3.0) < 3);
+			Stress stress = new Stress();
+			stress.MaterialConst = new MaterialConstants();
+
+			Matrix t = stress.CauchyStress(ref pv);
+
+			Assert.False(double.IsNaN(t.Values[0, 1]));
 		}
 	}
 }

@@ -2114,7 +2114,14 @@ namespace DataConvert1
                         HeatingCpa = hInt + hCpaSlope * 25;
                         CoolingDCpaDT = cCpaSlope;
                         HeatingDCpaDT = hCpaSlope;
+                        // The one Cpa spline takes the mean of the cooling and heating offsets,
+                        // and the enthalpy constants are reset as in the shared correction.
+                        aCpaDTDifference = (cCpaDTSlope + hCpaDTSlope) / 2;
+                        aCpaDTConstant = (cCpaDTConstant + hCpaDTConstant) / 2;
                         this.CpaFunction.ImposeLinearFunctionOnSpline(aCpaDTConstant, aCpaDTDifference);
+                        this.CpcFunction.SetupIntegralConstantsToFitAPoint(-273.0, 0);
+                        double hc = this.CpcFunction.IntegralOfSpline(cData.MeltingTemperature) + cData.HeatOfFusion;
+                        this.CpaFunction.SetupIntegralConstantsToFitAPoint(cData.MeltingTemperature, hc);
                         return;
                     }
 
@@ -3112,6 +3119,7 @@ namespace DataConvert1
 
 			
 			DSCData[] ca = f.CalibrationData;
+			f.Dispose();
 			XYData[] cpArray = new XYData[ca.Length];
 			for (int j = 0; j<ca.Length; j++)
 			{
@@ -3185,6 +3193,7 @@ namespace DataConvert1
 
 			
 			DSCData[] cc = f.CalibrationData;
+			f.Dispose();
 			XYData[] cpArray = new XYData[cc.Length];
 			for (int j = 0; j<cc.Length; j++)
 			{

@@ -167,15 +167,14 @@ namespace DeformationSim
 
 				//	Newton iteration 
 				int iterNum=0;
-				// A step more than five times longer than the next one does no iterations, so
-				// fp[i+1] and k[i+1] keep whatever values they already had.
+				// A step more than five times longer than the next one takes the predictor alone.
 				if (dt1 <= 5*dt2)
 				{
 					iterNum=7;
 				}
 				else 
 				{
-					iterNum=0;
+					iterNum=1;
 				}
 
 				for (int j=0; j<iterNum; j++)	// 0 = predictor, j>0 = corrector
@@ -254,9 +253,10 @@ namespace DeformationSim
 					if (Math.Abs(S2-S1) < Error) 
 					{
 						// A flat stress response would divide by zero below, so the application
-						// shuts down here instead.
+						// shuts down and the iteration stops here, leaving the last TC and PV.
 						System.Windows.Forms.MessageBox.Show("Newton method singular", "Shear stress calculation error!");
 						System.Windows.Forms.Application.Exit();
+						return;
 					}
 					
 					Double DF = S1 * dF;

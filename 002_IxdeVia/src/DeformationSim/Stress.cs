@@ -127,7 +127,7 @@ namespace DeformationSim
 		/// </summary>
 		private Matrix CStressB(ref Stress.PrimaryVariables PV)
 		{			
-			double TOLER=0.00000000000000000001;
+			double TOLER=0.0000000001;
 			double Pcubit;
 			double littleb;
 			double bet;
@@ -149,8 +149,8 @@ namespace DeformationSim
 			double dum2=bdas/blit;
 			double arg;
 			// When littleb is near 3, tanh(x)/x tends to 1 and arg would be 0, so the limit is
-			// used to avoid dividing 0 by 0. Values of littleb below 3 outside the tolerance give
-			// NaN from Sqrt.
+			// used to avoid dividing 0 by 0. The tolerance also takes in a littleb that rounding
+			// puts just below 3, where Sqrt would give NaN.
 			if (Math.Abs(littleb-3.0)<TOLER)
 			{
 				dum2=dum2+dum1;
@@ -280,9 +280,8 @@ namespace DeformationSim
 					}
 					else
 					{						
-						// The NaN fallbacks call the same getter again, so with no inputs set
-						// these recurse instead of returning.
-						return F.SetNaN();
+						// With no inputs set, the getters return a NaN matrix.
+						return new Matrix(3,3).SetNaN();
 					}			
 				}
 			}
@@ -329,7 +328,7 @@ namespace DeformationSim
 						}
 						else
 						{
-							return Fi.SetNaN();
+							return new Matrix(3,3).SetNaN();
 						}
 					}
 				}
@@ -350,7 +349,7 @@ namespace DeformationSim
 				}
 				else
 				{
-					return Fp.SetNaN();
+					return new Matrix(3,3).SetNaN();
 				}
 			}
 			// Setting Fp clears the plastic quantities and the elastic ones that depend on Fp,
@@ -391,7 +390,7 @@ namespace DeformationSim
 					}
 					else
 					{
-						return Fpi.SetNaN();
+						return new Matrix(3,3).SetNaN();
 					}
 				}
 			}
@@ -419,7 +418,7 @@ namespace DeformationSim
 					}
 					else
 					{
-						return Fe.SetNaN();
+						return new Matrix(3,3).SetNaN();
 					}
 				}
 			}
@@ -446,14 +445,14 @@ namespace DeformationSim
 					}
 					else
 					{
-						if ((fExists==true)&&(feExists==true))
+						if ((fExists==true)&&(fpExists==true))
 						{
 							Fei=Fe.Invert();
 							return fei;
 						}
 						else
 						{
-							return Fei.SetNaN();
+							return new Matrix(3,3).SetNaN();
 						}
 					}
 				}
@@ -488,7 +487,7 @@ namespace DeformationSim
 						}
 						else
 						{
-							return C.SetNaN();
+							return new Matrix(3,3).SetNaN();
 						}
 					}
 				}
@@ -523,7 +522,7 @@ namespace DeformationSim
 						}
 						else
 						{
-							return Cp.SetNaN();
+							return new Matrix(3,3).SetNaN();
 						}
 					}
 				}
@@ -558,7 +557,7 @@ namespace DeformationSim
 						}
 						else
 						{
-							return Ce.SetNaN();
+							return new Matrix(3,3).SetNaN();
 						}
 					}
 				}
@@ -593,7 +592,7 @@ namespace DeformationSim
 						}
 						else
 						{
-							return B.SetNaN();
+							return new Matrix(3,3).SetNaN();
 						}
 					}
 				}
@@ -628,7 +627,7 @@ namespace DeformationSim
 						}
 						else
 						{
-							return Bp.SetNaN();
+							return new Matrix(3,3).SetNaN();
 						}
 					}
 				}
@@ -663,7 +662,7 @@ namespace DeformationSim
 						}
 						else
 						{
-							return Be.SetNaN();
+							return new Matrix(3,3).SetNaN();
 						}
 					}
 				}

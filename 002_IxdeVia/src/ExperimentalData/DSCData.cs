@@ -369,9 +369,8 @@ namespace ExperimentalData
                 tempRate[ii] = b;
             } // end for
 
-            // This loop starts at numberOfDataPoints-n-1, so that index, already set by regression
-            // above, is overwritten by a central difference.
-            for (int ii = numberOfDataPoints - n - 1; ii < numberOfDataPoints; ii++)
+            // The last n points, past the last full window, use central and backward differences.
+            for (int ii = numberOfDataPoints - n; ii < numberOfDataPoints; ii++)
             {
                 if (ii == numberOfDataPoints - 1)
                 {
@@ -433,7 +432,7 @@ namespace ExperimentalData
                 tempRate[ii] = b + 2 * c * time[ii];
             } // end for
 
-            for (int ii = numberOfDataPoints - n - 1; ii < numberOfDataPoints; ii++)
+            for (int ii = numberOfDataPoints - n; ii < numberOfDataPoints; ii++)
             {
                 if (ii == numberOfDataPoints - 1)
                 {
@@ -753,7 +752,15 @@ namespace ExperimentalData
 			int Lines = NumberOfLines;
 			int datas = NumberOfDataPerLine;
 			data = new string[Lines,datas];
-			DSCData.myReadData(myFile, Lines, datas, data);
+			try
+			{
+				DSCData.myReadData(myFile, Lines, datas, data);
+			}
+			finally
+			{
+				// myReadData closes the file only when it reads to the end.
+				myFile.Close();
+			}
 		}
 
 		/// <summary>
@@ -773,7 +780,14 @@ namespace ExperimentalData
 			int Lines = NumberOfLines;
 			int datas = NumberOfDataPerLine;
 			data = new string[Lines,datas];
-			DSCData.myReadData(myFile, Lines, datas, data, SkipInitialNLines);
+			try
+			{
+				DSCData.myReadData(myFile, Lines, datas, data, SkipInitialNLines);
+			}
+			finally
+			{
+				myFile.Close();
+			}
 		}
 
 		/// <summary>

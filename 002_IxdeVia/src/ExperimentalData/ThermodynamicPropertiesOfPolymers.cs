@@ -185,7 +185,8 @@ namespace ExperimentalData
 			string[,] polyTPData = new string[numberOfPolymers,10];
 
 			// Load ThermodynamicPropertiesOfPolymers data from data file
-			// 'fileName', skipping first "2" lines.
+			// 'fileName', skipping first "2" lines. Its numbers take '.' as the decimal mark
+			// in any culture.
 			myCommaFormattedRead(fileName, numberOfPolymers, 10,
 				out polyTPData,2);
 
@@ -196,23 +197,23 @@ namespace ExperimentalData
 				// Name is kept as read, including any spaces before or after it.
 				tppArray[ii].Name = polyTPData[ii,0];
 				tppArray[ii].AmorphousDensityAt298K = 
-					System.Convert.ToDouble(polyTPData[ii,1]);
+					System.Convert.ToDouble(polyTPData[ii,1], CultureInfo.InvariantCulture);
 				tppArray[ii].CrystalDensityAt298K = 
-					System.Convert.ToDouble(polyTPData[ii,2]);
+					System.Convert.ToDouble(polyTPData[ii,2], CultureInfo.InvariantCulture);
 				tppArray[ii].GlassTransitionTemperature = 
-					System.Convert.ToDouble(polyTPData[ii,3]);
+					System.Convert.ToDouble(polyTPData[ii,3], CultureInfo.InvariantCulture);
 				tppArray[ii].MeltingTemperature = 
-					System.Convert.ToDouble(polyTPData[ii,4]);
+					System.Convert.ToDouble(polyTPData[ii,4], CultureInfo.InvariantCulture);
 				tppArray[ii].AmorphousHeatCapacityAt298K =
-					System.Convert.ToDouble(polyTPData[ii,5]);
+					System.Convert.ToDouble(polyTPData[ii,5], CultureInfo.InvariantCulture);
 				tppArray[ii].CrystalHeatCapacityAt298K =
-					System.Convert.ToDouble(polyTPData[ii,6]);
+					System.Convert.ToDouble(polyTPData[ii,6], CultureInfo.InvariantCulture);
 				tppArray[ii].DCpaDTAt298K = 
-					System.Convert.ToDouble(polyTPData[ii,7]);
+					System.Convert.ToDouble(polyTPData[ii,7], CultureInfo.InvariantCulture);
 				tppArray[ii].DCpcDTAt298K = 
-					System.Convert.ToDouble(polyTPData[ii,8]);
+					System.Convert.ToDouble(polyTPData[ii,8], CultureInfo.InvariantCulture);
 				tppArray[ii].HeatOfFusion = 
-					System.Convert.ToDouble(polyTPData[ii,9]);
+					System.Convert.ToDouble(polyTPData[ii,9], CultureInfo.InvariantCulture);
 			} // for (int ii = 0; ii < numberOfPolymers; ii++)
 
 			return tppArray;
@@ -236,7 +237,15 @@ namespace ExperimentalData
 			int Lines = NumberOfLines;
 			int datas = NumberOfDataPerLine;
 			data = new string[Lines,datas];
-			myReadData(myFile, Lines, datas, data, SkipInitialNLines);
+			try
+			{
+				myReadData(myFile, Lines, datas, data, SkipInitialNLines);
+			}
+			finally
+			{
+				// myReadData closes the file only when it reads to the end.
+				myFile.Close();
+			}
 		}
 
 		/// <summary>

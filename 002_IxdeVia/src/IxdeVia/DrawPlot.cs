@@ -71,6 +71,9 @@ namespace IxdeVia
 
 			x1=dim[0];
 			x2=dim[1];
+			// Equal x bounds, as for a single point, put every point at the left end.
+			if (x2 == x1)
+				x2 = x1 + 1.0;
 			y1=dim[2];
 			y2=dim[3];
 
@@ -91,8 +94,6 @@ namespace IxdeVia
 			{
 				for (i = 0; i<nn; i++)
 				{
-					// If x2 equals x1, this divides by zero, and Convert.ToInt32 throws on the
-					// resulting NaN or infinity.
 					xp[i]= Convert.ToInt32(70 + 200 * (x[i]-x1) / (x2-x1));
 					yp[i]= 150;
 

@@ -32,7 +32,7 @@ namespace IxdeVia
 			set { textFont = value; 
 				TextFontFamily = TextFont.FontFamily;
 				// SizeInPoints goes into TextFontSize, while fonts are created in document units
-				// at three times that size, which is the same physical size.
+				// at three times that size.
 				TextFontSize = TextFont.SizeInPoints;
 				if (TextFont.Bold)
 					TextFontStyle = FontStyle.Bold;
@@ -68,7 +68,9 @@ namespace IxdeVia
 			TextFontFamily = new FontFamily("Times New Roman");  
 			textFontSize = 12.0F;
 			TextFontStyle = FontStyle.Regular;
-			TextFont = new Font(TextFontFamily,TextFontSize * 3,TextFontStyle,GraphicsUnit.Document);
+			// Set on the field: the setter would make TextFontSize the font's size in points,
+			// 8.64 for a size of 12.
+			textFont = new Font(TextFontFamily,TextFontSize * 3,TextFontStyle,GraphicsUnit.Document);
 
 
 		}
@@ -82,7 +84,9 @@ namespace IxdeVia
 		}
 		public SizeF GetTextSize(Graphics g,float Magnification)
 		{
-			SizeF sizeOfString = g.MeasureString(TextString,GetFont(Magnification));
+			Font font = GetFont(Magnification);
+			SizeF sizeOfString = g.MeasureString(TextString,font);
+			font.Dispose();
 			return sizeOfString;
 		}
 	}

@@ -71,7 +71,7 @@ namespace IxdeVia
 
             YAxisTitle = new MyText();
             YAxisTitle.TextFontSize = 14.0F;
-			YAxisTitle.TextString = "X MyAxis";
+			YAxisTitle.TextString = "Y MyAxis";
 			YAxisTitleExists = false;
 
 			XAxisText = new MyText();

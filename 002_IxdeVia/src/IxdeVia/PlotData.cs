@@ -239,7 +239,8 @@ namespace IxdeVia
             // side.
             ThisPlotLayout.YAxisTitleWidth = PlotTitles.YAxisTitle.GetTextSize(g, 1).Height;
             ThisPlotLayout.YAxisValueWidth = PlotTitles.YAxisText.GetTextSize(g, 1).Width;
-
+            g.Dispose();
+            B.Dispose();
 
         }
 
@@ -278,6 +279,7 @@ namespace IxdeVia
             ThisPlotLayout.YAxisTitleWidth = PlotTitles.YAxisTitle.GetTextSize(g, 1).Height;
             ThisPlotLayout.YAxisValueWidth = PlotTitles.YAxisText.GetTextSize(g, 1).Width;
             g.Dispose();
+            mf.Dispose();
 
         }
 
@@ -315,6 +317,7 @@ namespace IxdeVia
             ThisPlotLayout.YAxisTitleWidth = PlotTitles.YAxisTitle.GetTextSize(g, 1).Height;
             ThisPlotLayout.YAxisValueWidth = PlotTitles.YAxisText.GetTextSize(g, 1).Width;
             g.Dispose();
+            mf.Dispose();
 
         }
 
@@ -401,6 +404,10 @@ namespace IxdeVia
             xAxisDivision = Convert.ToDouble(numChar);
             xAxisMinHolder = Math.Floor(minValueXAxis / xAxisDivision) * xAxisDivision;
             xAxisMaxHolder = Math.Ceiling(maxValueXAxis / xAxisDivision) * xAxisDivision;
+            // Equal values on a whole division still get one division, so the steps below are
+            // not 0/0.
+            if (xAxisMaxHolder == xAxisMinHolder)
+                xAxisMaxHolder += xAxisDivision;
 
             // Temporary storage for scale min and max variables
 
@@ -459,6 +466,8 @@ namespace IxdeVia
             yAxisDivision = Convert.ToDouble(numChar); 
             yAxisMinHolder = Math.Floor(minValueYAxis / yAxisDivision) * yAxisDivision;
             yAxisMaxHolder = Math.Ceiling(maxValueYAxis / yAxisDivision) * yAxisDivision;
+            if (yAxisMaxHolder == yAxisMinHolder)
+                yAxisMaxHolder += yAxisDivision;
             double maxValueYAxisHolder = yAxisMaxHolder;
             double minValueYAxisHolder = yAxisMinHolder;
             j1 = Convert.ToInt32(10.0 * (yAxisMaxHolder - yAxisMinHolder) / yAxisDivision);
