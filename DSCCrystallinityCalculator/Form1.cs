@@ -168,12 +168,9 @@ namespace DataConvert1
 			
 			originalExpData = new DSCData();
 			
-			DSCData.DataTypes tempTypes = DSCData.DataTypes.Baseline;
-
-			tempTypes = DSCData.DataTypes.Baseline;
 			// One flag per DataTypes enum name. Only indices 0..3 are used to mark which
 			// crystallinity models have results.
-			string[] operations = Enum.GetNames(tempTypes.GetType());
+			string[] operations = Enum.GetNames(typeof(DSCData.DataTypes));
 
 			calculationTypeDone = new bool[operations.Length];
 			for (int i = 0; i < calculationTypeDone.Length;i++)

@@ -99,8 +99,7 @@ namespace DataConvert1
 			//
 			InitializeComponent();
 			// One read flag for each DataTypes name, so the array length follows that enum.
-			ExperimentalData.DSCData.DataTypes dt = ExperimentalData.DSCData.DataTypes.Baseline;
-			string[] dtNames = System.Enum.GetNames(dt.GetType());
+			string[] dtNames = System.Enum.GetNames(typeof(ExperimentalData.DSCData.DataTypes));
 			dataTypesRead = new bool[dtNames.Length];
 
 			expData[0] = new ExperimentalData.DSCData();

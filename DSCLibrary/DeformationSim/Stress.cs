@@ -68,7 +68,6 @@ namespace DeformationSim
 		{	
 			Matrix Ttemp=new Matrix(3,3);
 			Matrix Btemp=new Matrix(3,3);
-			Matrix mtemp=new Matrix(3,3);
 			// SignK is passed to DeltaStress, which does not use it.
 			double SignK=0.0;
 			Matrix Tmat;

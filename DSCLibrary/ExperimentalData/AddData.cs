@@ -138,25 +138,23 @@ namespace ExperimentalData
 			components=null;
 			InitializeComponent();
 
-			// Only the enum's type matters here; the names give one checkbox, label and mass box
-			// per data type, in declaration order, so index i matches (int)DataTypes.
-			DSCData.DataTypes baseline=new DSCData.DataTypes();
-			baseline=DSCData.DataTypes.Baseline;
-			string[] enumArray=System.Enum.GetNames(baseline.GetType());
+			// The names give one checkbox, label and mass box per data type, in declaration order,
+			// so index i matches (int)DataTypes.
+			string[] enumArray=System.Enum.GetNames(typeof(DSCData.DataTypes));
 			DataTypecheckBox=new System.Windows.Forms.CheckBox[enumArray.Length];
 			dataTypesRead=new bool[enumArray.Length];
 			DataMassLabel=new System.Windows.Forms.Label[enumArray.Length];
 			DataMassTextBox=new System.Windows.Forms.TextBox[enumArray.Length];
 			// The controls are grouped by kind: checkboxes first, then labels, then mass boxes,
 			// each block enumArray.Length long. With four types, index 5 is the second label.
-			System.Windows.Forms.Control[] controlArray=new System.Windows.Forms.Control[(int)(3*enumArray.Length)];
+			System.Windows.Forms.Control[] controlArray=new System.Windows.Forms.Control[3*enumArray.Length];
 			for (int i=0;i<(enumArray.Length);i++)
 			{
 				// Create the DataTypeCheckBoxes				
 				DataTypecheckBox[i]=new System.Windows.Forms.CheckBox();
 				DataTypecheckBox[i].Text=enumArray[i];
 				// Rows start at y=120 and are 25 pixels apart, so the third type sits at y=170.
-				DataTypecheckBox[i].Location=new Point(30,(int)(120+i*25));
+				DataTypecheckBox[i].Location=new Point(30,120+i*25);
 				DataTypecheckBox[i].TabIndex=7+i;
 				DataTypecheckBox[i].Name="checkBox"+i;
 				DataTypecheckBox[i].Size=new Size(100,20);
@@ -166,8 +164,8 @@ namespace ExperimentalData
 				// Create a label for the added mass
 				DataMassLabel[i]=new System.Windows.Forms.Label();
 				DataMassLabel[i].Text="Mass (mg):";
-				DataMassLabel[i].Location=new System.Drawing.Point(140,(int)(120+i*25));
-				DataMassLabel[i].TabIndex=(int)(7+enumArray.Length+i);
+				DataMassLabel[i].Location=new System.Drawing.Point(140,120+i*25);
+				DataMassLabel[i].TabIndex=7+enumArray.Length+i;
 				DataMassLabel[i].Name="MassLabel"+i;
 				DataMassLabel[i].Size=new System.Drawing.Size(80,20);
 				DataMassLabel[i].Visible=false;
@@ -176,8 +174,8 @@ namespace ExperimentalData
 				// Create a textbox for the added mass
 				DataMassTextBox[i]=new System.Windows.Forms.TextBox();
 				DataMassTextBox[i].Text="0";
-				DataMassTextBox[i].Location=new System.Drawing.Point(230,(int)(120+i*25));
-				DataMassTextBox[i].TabIndex=(int)(7+2*enumArray.Length+i);
+				DataMassTextBox[i].Location=new System.Drawing.Point(230,120+i*25);
+				DataMassTextBox[i].TabIndex=7+2*enumArray.Length+i;
 				DataMassTextBox[i].Name="MassTextBox"+i;
 				DataMassTextBox[i].Size=new System.Drawing.Size(50,20);
 				DataMassTextBox[i].Visible=false;
@@ -201,9 +199,7 @@ namespace ExperimentalData
 		private void AddMassVisibilitySet()
 		{	
 			// Determine the number of different data types possible (EG:baseline, unsubtracted, etc
-			DSCData.DataTypes baseline=new DSCData.DataTypes();
-			baseline=DSCData.DataTypes.Baseline;
-			string[] enumArray=System.Enum.GetNames(baseline.GetType());
+			string[] enumArray=System.Enum.GetNames(typeof(DSCData.DataTypes));
 			// Show the AddMass label and textbox of each checked data type and hide the others
 			for (int i=(int)DSCData.DataTypes.Sapphire;i<(enumArray.Length);i++)
 			{

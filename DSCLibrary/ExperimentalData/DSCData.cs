@@ -749,12 +749,10 @@ namespace ExperimentalData
 			// ASCII decoding is used, so non-ASCII characters in the file are not preserved.
 			System.IO.StreamReader myFile = new System.IO.StreamReader(System.IO.File.OpenRead(FileName),System.Text.Encoding.ASCII);
 			myFile.BaseStream.Seek(0,System.IO.SeekOrigin.Begin);
-			int Lines = NumberOfLines;
-			int datas = NumberOfDataPerLine;
-			data = new string[Lines,datas];
+			data = new string[NumberOfLines,NumberOfDataPerLine];
 			try
 			{
-				DSCData.myReadData(myFile, Lines, datas, data);
+				DSCData.myReadData(myFile, NumberOfLines, NumberOfDataPerLine, data);
 			}
 			finally
 			{
@@ -777,12 +775,10 @@ namespace ExperimentalData
 		{
 			System.IO.StreamReader myFile = new System.IO.StreamReader(System.IO.File.OpenRead(FileName),System.Text.Encoding.ASCII);
 			myFile.BaseStream.Seek(0,System.IO.SeekOrigin.Begin);
-			int Lines = NumberOfLines;
-			int datas = NumberOfDataPerLine;
-			data = new string[Lines,datas];
+			data = new string[NumberOfLines,NumberOfDataPerLine];
 			try
 			{
-				DSCData.myReadData(myFile, Lines, datas, data, SkipInitialNLines);
+				DSCData.myReadData(myFile, NumberOfLines, NumberOfDataPerLine, data, SkipInitialNLines);
 			}
 			finally
 			{

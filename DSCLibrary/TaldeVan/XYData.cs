@@ -242,9 +242,6 @@ namespace TaldeVan
                 dXsquared_dY[i] = Xsquared[i] * dataY[i];
             }
 
-            // nnn is not used here; the sum of the weights takes the place of the count.
-            double nnn = Convert.ToDouble(n);
-
             mA = new Matrix(3, 3);
             mA.Values[0, 0] = MNSumNorm(w);
             mA.Values[0, 1] = MNInnerProduct(w,dataX);
