@@ -873,19 +873,19 @@ namespace DataConvert1
 			// data in the form so that the user may reenter it or accept what is currently
 			// in the memory.  IMPORTANT: This should remain above "getDSCData.ShowDialog()"
 			// command. 
-			if(dataTypesRead[0])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline])
 			{
 				getDSCData.BaselineExpData = originalBaselineExpData;
 			}
-			if(dataTypesRead[1])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				getDSCData.SapphireExpData = originalSapphireExpData;
 			}
-			if(dataTypesRead[2])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted])
 			{
 				getDSCData.ExpData = originalExpData;
 			}
-			if(dataTypesRead[3])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted])
 			{
 				getDSCData.SubtractedExpData = originalSubtractedExpData;
 			}
@@ -896,36 +896,36 @@ namespace DataConvert1
 			// Now upon loading the new data, the program must use this to see if it shold
 			// replace the data or not.
 			dataTypesRead = getDSCData.DataTypesRead;
-			if(dataTypesRead[0])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline])
 			{
 				originalBaselineExpData = getDSCData.BaselineExpData;
 			}
-			if(dataTypesRead[1])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				originalSapphireExpData = getDSCData.SapphireExpData;
 			}
-			if(dataTypesRead[2])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted])
 			{
 				originalExpData = getDSCData.ExpData;
 			}
-			if(dataTypesRead[3])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted])
 			{
 				originalSubtractedExpData = getDSCData.SubtractedExpData;
 			}
 
-			if(dataTypesRead[0])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline])
 			{
 				ResetData(originalBaselineExpData, out baselineExpData[0]);
 			}
-			if(dataTypesRead[1])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				ResetData(originalSapphireExpData, out sapphireExpData[0]);
 			}
-			if(dataTypesRead[2])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted])
 			{
 				ResetData(originalExpData, out expData[0]);
 			}
-			if(dataTypesRead[3])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted])
 			{
 				ResetData(originalSubtractedExpData, out subtractedExpData[0]);
 			}
@@ -1094,13 +1094,13 @@ namespace DataConvert1
 			// The baseline is written without dividing by mass, unlike the other three sets.
 			// Output names come from the original file name text box, not from the "New file name"
 			// box.
-			if(dataTypesRead[0])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline])
 			{
 				modifiedFileName = "Modified-Baseline-" + FileNameTextBox.Text;
 				baselineExpData[0].WriteDataToFile(modifiedFileName);
 			}
 
-			if(dataTypesRead[1])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				// Each set is divided on a copy in slot 1, so saving more than once never
 				// normalises the working data twice.
@@ -1110,7 +1110,7 @@ namespace DataConvert1
 				sapphireExpData[1].WriteDataToFile(modifiedFileName);
 			}
 
-			if(dataTypesRead[2])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted])
 			{
 				SetExpDataEqualToOtherExpData(expData[0], out expData[1]);
 				expData[1] = DivideDataByMass(expData[1]);
@@ -1118,7 +1118,7 @@ namespace DataConvert1
 				expData[1].WriteDataToFile(modifiedFileName);
 			}
 
-			if(dataTypesRead[3])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted])
 			{
 				SetExpDataEqualToOtherExpData(subtractedExpData[0], out subtractedExpData[1]);
 				subtractedExpData[1] = DivideDataByMass(subtractedExpData[1]);
@@ -1214,19 +1214,19 @@ namespace DataConvert1
 
 		private void ResetDataButton_Click(object sender, System.EventArgs e)
 		{
-			if(dataTypesRead[0])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline])
 			{
 				ResetData(originalBaselineExpData, out baselineExpData[0]);
 			}
-			if(dataTypesRead[1])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				ResetData(originalSapphireExpData, out sapphireExpData[0]);
 			}
-			if(dataTypesRead[2])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted])
 			{
 				ResetData(originalExpData, out expData[0]);
 			}
-			if(dataTypesRead[3])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted])
 			{
 				ResetData(originalSubtractedExpData, out subtractedExpData[0]);
 			}
@@ -1265,19 +1265,19 @@ namespace DataConvert1
 
 		private void ZeroStartTime()
 		{
-			if(this.AdjustDataBaselineCheckBox.Checked && dataTypesRead[0])
+			if(this.AdjustDataBaselineCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline])
 			{
 				ZeroDataStartTime(baselineExpData[0], out baselineExpData[0]);
 			}
-			if(this.AdjustDataSapphireCheckBox.Checked && dataTypesRead[1])
+			if(this.AdjustDataSapphireCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				ZeroDataStartTime(sapphireExpData[0], out sapphireExpData[0]);
 			}
-			if(this.AdjustDataUnsubtractedCheckBox.Checked && dataTypesRead[2])
+			if(this.AdjustDataUnsubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted])
 			{
 				ZeroDataStartTime(expData[0], out expData[0]);
 			}
-			if(this.AdjustDataSubtractedCheckBox.Checked && dataTypesRead[3])
+			if(this.AdjustDataSubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted])
 			{
 				ZeroDataStartTime(subtractedExpData[0], out subtractedExpData[0]);
 			}
@@ -1336,22 +1336,22 @@ namespace DataConvert1
 
 		private void FindConstantTempRanges()
 		{
-			if(this.AdjustDataBaselineCheckBox.Checked && dataTypesRead[0])
+			if(this.AdjustDataBaselineCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline])
 			{
 				FindConstantTempRanges(baselineExpData[0], out baselineExpData[0]);
 			}
 			
-			if(this.AdjustDataSapphireCheckBox.Checked && dataTypesRead[1])
+			if(this.AdjustDataSapphireCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				FindConstantTempRanges(sapphireExpData[0], out sapphireExpData[0]);
 			}
 			
-			if(this.AdjustDataUnsubtractedCheckBox.Checked && dataTypesRead[2])
+			if(this.AdjustDataUnsubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted])
 			{
 				FindConstantTempRanges(expData[0], out expData[0]);
 			}
 			
-			if(this.AdjustDataSubtractedCheckBox.Checked && dataTypesRead[3])
+			if(this.AdjustDataSubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted])
 			{
 				FindConstantTempRanges(subtractedExpData[0], out subtractedExpData[0]);
 			}
@@ -1829,7 +1829,7 @@ namespace DataConvert1
 		/// </summary>
 		private void SubtractBaseline()
 		{
-			if(dataTypesRead[0]&& dataTypesRead[1] && AdjustDataSapphireCheckBox.Checked)
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline]&& dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire] && AdjustDataSapphireCheckBox.Checked)
 			{
 				sapphireExpData[1] = new ExperimentalData.DSCData();
 
@@ -1844,7 +1844,7 @@ namespace DataConvert1
 				SetExpDataEqualToOtherExpData(sapphireExpData[1], out sapphireExpData[0]);
 			}
 
-			if(dataTypesRead[0] && dataTypesRead[2]&& AdjustDataUnsubtractedCheckBox.Checked)
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline] && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted]&& AdjustDataUnsubtractedCheckBox.Checked)
 			{
 				expData[1] = new ExperimentalData.DSCData();
 
@@ -1895,7 +1895,7 @@ namespace DataConvert1
 		/// </summary>
 		private void SapphireCorrection()
 		{
-			if(dataTypesRead[1])
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				double[] temp = new double[sapphireExpData[0].NumberOfDataPoints];
 				temp = sapphireExpData[0].TempRate;
@@ -1907,7 +1907,7 @@ namespace DataConvert1
 				}
 
 				// Below: Apply sapphire correction on actual Sapphire and unsubtracted data
-				if(dataTypesRead[2]&& AdjustDataUnsubtractedCheckBox.Checked)
+				if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted]&& AdjustDataUnsubtractedCheckBox.Checked)
 				{
 					expData[1] = new ExperimentalData.DSCData();
 					SetExpDataEqualToOtherExpData(expData[0], out expData[1]);
@@ -1925,7 +1925,7 @@ namespace DataConvert1
 				}
 
 				// Below: Apply sapphire correction on actual subtracted data
-				if(dataTypesRead[3] && AdjustDataSubtractedCheckBox.Checked)
+				if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted] && AdjustDataSubtractedCheckBox.Checked)
 				{
 					subtractedExpData[1] = new ExperimentalData.DSCData();
 					SetExpDataEqualToOtherExpData(subtractedExpData[0], out subtractedExpData[1]);
@@ -1981,19 +1981,19 @@ namespace DataConvert1
 		private void PlotOriginalDataButton_Click(object sender, System.EventArgs e)
 		{
 			int numberOfPlots = 0;
-			if (this.PlotBaselineCheckBox.Checked && dataTypesRead[0])
+			if (this.PlotBaselineCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline])
 			{
 				numberOfPlots++;
 			}
-			if (this.PlotSapphireCheckBox.Checked && dataTypesRead[1])
+			if (this.PlotSapphireCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				numberOfPlots++;
 			}
-			if (this.PlotUnsubtractedCheckBox.Checked && dataTypesRead[2])
+			if (this.PlotUnsubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted])
 			{
 				numberOfPlots++;
 			}
-			if (this.PlotSubtractedCheckBox.Checked && dataTypesRead[3])
+			if (this.PlotSubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted])
 			{
 				numberOfPlots++;
 			}
@@ -2004,22 +2004,22 @@ namespace DataConvert1
 			
 			int plotDataSet = 0;
 
-			if(this.PlotBaselineCheckBox.Checked && dataTypesRead[0])
+			if(this.PlotBaselineCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline])
 			{
 				plotData = AddDataToPlot(plotData, plotDataSet, originalBaselineExpData);
 				plotDataSet++;
 			}
-			if(this.PlotSapphireCheckBox.Checked && dataTypesRead[1])
+			if(this.PlotSapphireCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				plotData = AddDataToPlot(plotData, plotDataSet, originalSapphireExpData);
 				plotDataSet++;
 			}
-			if(this.PlotUnsubtractedCheckBox.Checked && dataTypesRead[2])
+			if(this.PlotUnsubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted])
 			{
 				plotData = AddDataToPlot(plotData, plotDataSet, originalExpData);
 				plotDataSet++;
 			}
-			if(this.PlotSubtractedCheckBox.Checked && dataTypesRead[3])
+			if(this.PlotSubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted])
 			{
 				plotData = AddDataToPlot(plotData, plotDataSet, originalSubtractedExpData);
 				plotDataSet++;
@@ -2053,23 +2053,23 @@ namespace DataConvert1
 		private void PlotModifiedDataButton_Click(object sender, System.EventArgs e)
 		{
 			int numberOfPlots = 0;
-			if (this.PlotBaselineCheckBox.Checked && dataTypesRead[0])
+			if (this.PlotBaselineCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline])
 			{
 				numberOfPlots++;
 			}
-			if (this.PlotSapphireCheckBox.Checked && dataTypesRead[1])
+			if (this.PlotSapphireCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				numberOfPlots++;
 			}
-			if (this.PlotUnsubtractedCheckBox.Checked && dataTypesRead[2])
+			if (this.PlotUnsubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted])
 			{
 				numberOfPlots++;
 			}
-			if (this.PlotSubtractedCheckBox.Checked && dataTypesRead[3])
+			if (this.PlotSubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted])
 			{
 				numberOfPlots++;
 			}
-			if (this.PlotSapphireTheoreticalCheckBox.Checked && dataTypesRead[1])
+			if (this.PlotSapphireTheoreticalCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				numberOfPlots++;
 			}
@@ -2084,27 +2084,27 @@ namespace DataConvert1
 			
 			int plotDataSet = 0;
 
-			if(this.PlotBaselineCheckBox.Checked && dataTypesRead[0])
+			if(this.PlotBaselineCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline])
 			{
 				plotData = AddDataToPlot(plotData, plotDataSet, baselineExpData[0]);
 				plotDataSet++;
 			}
-			if(this.PlotSapphireCheckBox.Checked && dataTypesRead[1])
+			if(this.PlotSapphireCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				plotData = AddDataToPlot(plotData, plotDataSet, sapphireExpData[0]);
 				plotDataSet++;
 			}
-			if(this.PlotUnsubtractedCheckBox.Checked && dataTypesRead[2])
+			if(this.PlotUnsubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted])
 			{
 				plotData = AddDataToPlot(plotData, plotDataSet, expData[0]);
 				plotDataSet++;
 			}
-			if(this.PlotSubtractedCheckBox.Checked && dataTypesRead[3])
+			if(this.PlotSubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted])
 			{
 				plotData = AddDataToPlot(plotData, plotDataSet, subtractedExpData[0]);
 				plotDataSet++;
 			}
-			if(this.PlotSapphireTheoreticalCheckBox.Checked && dataTypesRead[1])
+			if(this.PlotSapphireTheoreticalCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				plotData = AddDataToPlot(plotData, plotDataSet, sapphireTheoreticalData[0]);
 				plotDataSet++;
@@ -2136,21 +2136,21 @@ namespace DataConvert1
 		private void PlotAllButton_Click(object sender, System.EventArgs e)
 		{
 			int numberOfPlots = 0;
-			if (this.PlotBaselineCheckBox.Checked && dataTypesRead[0])
+			if (this.PlotBaselineCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline])
 			{
 				// Each selected set adds two curves, the original and the working copy, so the
 				// count must match the pairs added below.
 				numberOfPlots += 2;
 			}
-			if (this.PlotSapphireCheckBox.Checked && dataTypesRead[1])
+			if (this.PlotSapphireCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				numberOfPlots += 2;
 			}
-			if (this.PlotUnsubtractedCheckBox.Checked && dataTypesRead[2])
+			if (this.PlotUnsubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted])
 			{
 				numberOfPlots += 2;
 			}
-			if (this.PlotSubtractedCheckBox.Checked && dataTypesRead[3])
+			if (this.PlotSubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted])
 			{
 				numberOfPlots += 2;
 			}
@@ -2164,28 +2164,28 @@ namespace DataConvert1
 			
 			int plotDataSet = 0;
 
-			if(this.PlotBaselineCheckBox.Checked && dataTypesRead[0])
+			if(this.PlotBaselineCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline])
 			{
 				plotData = AddDataToPlot(plotData, plotDataSet, originalBaselineExpData);
 				plotDataSet++;
 				plotData = AddDataToPlot(plotData, plotDataSet, baselineExpData[0]);
 				plotDataSet++;
 			}
-			if(this.PlotSapphireCheckBox.Checked && dataTypesRead[1])
+			if(this.PlotSapphireCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire])
 			{
 				plotData = AddDataToPlot(plotData, plotDataSet, originalSapphireExpData);
 				plotDataSet++;
 				plotData = AddDataToPlot(plotData, plotDataSet, sapphireExpData[0]);
 				plotDataSet++;
 			}
-			if(this.PlotUnsubtractedCheckBox.Checked && dataTypesRead[2])
+			if(this.PlotUnsubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted])
 			{
 				plotData = AddDataToPlot(plotData, plotDataSet, originalExpData);
 				plotDataSet++;
 				plotData = AddDataToPlot(plotData, plotDataSet, expData[0]);
 				plotDataSet++;
 			}
-			if(this.PlotSubtractedCheckBox.Checked && dataTypesRead[3])
+			if(this.PlotSubtractedCheckBox.Checked && dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted])
 			{
 				plotData = AddDataToPlot(plotData, plotDataSet, originalSubtractedExpData);
 				plotDataSet++;
@@ -2224,19 +2224,19 @@ namespace DataConvert1
 
 		private void SmoothConstantTempRateRanges()
 		{
-			if(dataTypesRead[0] && AdjustDataBaselineCheckBox.Checked)
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Baseline] && AdjustDataBaselineCheckBox.Checked)
 			{
 				baselineExpData[0] = SmoothConstantThetaDotRanges(baselineExpData[0]);
 			}
-			if(dataTypesRead[1] && AdjustDataSapphireCheckBox.Checked)
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Sapphire] && AdjustDataSapphireCheckBox.Checked)
 			{
 				sapphireExpData[0] = SmoothConstantThetaDotRanges(sapphireExpData[0]);
 			}
-			if(dataTypesRead[2] && AdjustDataUnsubtractedCheckBox.Checked)
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.UnSubtracted] && AdjustDataUnsubtractedCheckBox.Checked)
 			{
 				expData[0] = SmoothConstantThetaDotRanges(expData[0]);
 			}
-			if(dataTypesRead[3] && AdjustDataSubtractedCheckBox.Checked)
+			if(dataTypesRead[(int)ExperimentalData.DSCData.DataTypes.Subtracted] && AdjustDataSubtractedCheckBox.Checked)
 			{
 				subtractedExpData[0] = SmoothConstantThetaDotRanges(subtractedExpData[0]);
 			}
