@@ -5,7 +5,7 @@ using System.Drawing.Imaging;
 namespace IxdeVia
 {
 	/// <summary>
-	/// DrawPlot wichtehalber statisch gemacht
+	/// Static drawing of a bar's response profile.
 	/// </summary>
 	public class DrawPlot
 	{

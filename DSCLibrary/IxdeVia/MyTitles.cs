@@ -11,7 +11,7 @@ namespace IxdeVia
 	public class MyTitles
 	{
 
-		private MyText title,xAxisMyTitle,xAxisMyText,yAxisMyTitle,yAxisMyText;
+		private MyText title,xAxisTitle,xAxisText,yAxisTitle,yAxisText;
 		private bool titleExists,xAxisTitleExists,yAxisTitleExists;
 		public MyText Title
 		{
@@ -20,13 +20,13 @@ namespace IxdeVia
 		}
 		public MyText XAxisTitle
 		{
-			get { return xAxisMyTitle; }
-			set { xAxisMyTitle = value; XAxisTitleExists = true; }
+			get { return xAxisTitle; }
+			set { xAxisTitle = value; XAxisTitleExists = true; }
 		}
 		public MyText YAxisTitle
 		{
-			get { return yAxisMyTitle; }
-			set { yAxisMyTitle = value; YAxisTitleExists = true; }
+			get { return yAxisTitle; }
+			set { yAxisTitle = value; YAxisTitleExists = true; }
 		}
 		public bool TitleExists
 		{
@@ -45,13 +45,13 @@ namespace IxdeVia
 		}
 		public MyText XAxisText
 		{
-			get { return xAxisMyText; }
-			set { xAxisMyText = value; }
+			get { return xAxisText; }
+			set { xAxisText = value; }
 		}
 		public MyText YAxisText
 		{
-			get { return yAxisMyText; }
-			set { yAxisMyText = value; }
+			get { return yAxisText; }
+			set { yAxisText = value; }
 		}
 		
 		public MyTitles()
@@ -83,7 +83,7 @@ namespace IxdeVia
 			YAxisText.TextFontStyle = FontStyle.Italic;
             // The sample strings are used only to size the axis number labels in the layout
             // methods.
-            yAxisMyText.TextString = "0.00E+000";
+            yAxisText.TextString = "0.00E+000";
 		 }
 	}
 }

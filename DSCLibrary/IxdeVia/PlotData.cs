@@ -348,7 +348,7 @@ namespace IxdeVia
             double xAxisDivision;					// the major division on the x axis
             double yAxisDivision;					// the major division on the y axis
 
-            // My Axis values are determined from the input dataset
+            // Axis values are determined from the input dataset
 
             minValueXAxis = data[0].Data[0, 0];
             maxValueXAxis = data[0].Data[0, 0];
@@ -414,7 +414,7 @@ namespace IxdeVia
             double maxValueXAxisHolder = xAxisMaxHolder;		
             double minValueXAxisHolder = xAxisMinHolder;	
 
-            // Determine the new minimum and maximum scale values for the x My Axis
+            // Determine the new minimum and maximum scale values for the x axis
 
             int j1 = Convert.ToInt32(10.0 * (xAxisMaxHolder - xAxisMinHolder) / xAxisDivision);
             double delValueHolder = (xAxisMaxHolder - xAxisMinHolder) / Convert.ToDouble(j1);
