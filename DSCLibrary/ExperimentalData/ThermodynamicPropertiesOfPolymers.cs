@@ -234,12 +234,10 @@ namespace ExperimentalData
 			// Same comma-terminated format and parsing rules as the DSCData reader.
 			System.IO.StreamReader myFile = new System.IO.StreamReader(System.IO.File.OpenRead(FileName),System.Text.Encoding.ASCII);
 			myFile.BaseStream.Seek(0,System.IO.SeekOrigin.Begin);
-			int Lines = NumberOfLines;
-			int datas = NumberOfDataPerLine;
-			data = new string[Lines,datas];
+			data = new string[NumberOfLines,NumberOfDataPerLine];
 			try
 			{
-				myReadData(myFile, Lines, datas, data, SkipInitialNLines);
+				myReadData(myFile, NumberOfLines, NumberOfDataPerLine, data, SkipInitialNLines);
 			}
 			finally
 			{
